@@ -240,8 +240,8 @@ namespace ENABLE
 
                 // j is not reset between the groups below. Tariff, qualify, charge, block,
                 // ratchet, variable and computation objects therefore come out in that order, one
-                // after another.
-                j = 1;
+                // after another, from the first index past the run.
+                j = 0;
                 if (bTariff.Count > 0)
                 {
                     foreach (var bTariffObject in bTariff)
@@ -748,8 +748,9 @@ namespace ENABLE
                     // on the top floor, using the same offset as the zones.
                     plenumInput.Replace("*%ZoneType%*", "Plenum").Replace("*%ZoneTypeHeight%*", "Plenum").Replace("*%ZoneCeilingBoundaryObject%*", "ZN").Replace("*%ZoneCeilingBoundaryObjectFloorLevel%*", zoneFloorLevels[j + 1 + (j == floorLoopCount - 1 ? floorCount : 0)]).Replace("*%OutsideBoundaryPlenumFloor%*", "Surface").Replace("*%ZoneTotalFloorArea%*", "No").Replace("*%ZoneAboveFloorLevel%*", zoneFloorLevels[j + 1 + (j == floorLoopCount - 1 ? floorCount : 0)]);
 
-                    // The plenum multiplier is filled for the bot and mid floors only.
-                    if (j != 2) plenumInput = plenumInput.Replace("*%ZoneMultiplier%*", "1.0");
+                    // The plenum multiplier is filled for the bot and top floors only; the mid
+                    // plenum keeps the zone multiplier like the mid floor's zones.
+                    if (j != 1) plenumInput = plenumInput.Replace("*%ZoneMultiplier%*", "1.0");
 
                     for (int i = 1; i <= 5; i++)
                     {

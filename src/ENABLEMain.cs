@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using Microsoft.Win32;
@@ -136,6 +137,9 @@ namespace ENABLE
 		/// <returns>int.</returns>
 		static int Main(string[] args)
 		{
+			// Model, table and output files use '.' decimals, so every thread reads and writes
+			// numbers in the invariant culture whatever the user's culture is.
+			CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 			if (!Directory.Exists(outputFolder))
 			{
 				Directory.CreateDirectory(outputFolder);
@@ -163,12 +167,13 @@ namespace ENABLE
 				{
 					sims.PopulateQueue(args);
 				}
-				// Exceptions from populating or running are swallowed by the empty catch, so any
-				// run that reaches this point returns 1.
+				// A finished run returns 0; an exception from populating or running is shown and
+				// the program returns 1.
 				sims.RunSimulations();
+				return 0;
 				
 			} catch (Exception ex) {
-				
+				Console.WriteLine(ex.Message);
 			}
 			finally
 			{

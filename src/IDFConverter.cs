@@ -36,9 +36,10 @@ namespace ENABLE
         {
             StringBuilder builder = new StringBuilder();
             // The join keeps the order of ENABLEMain.EPObjectsV7, so objects are written in that
-            // list's order. Any object whose name is not in the list is dropped.
+            // list's order. Names match in any letter case, as the parser reads them; any object
+            // whose name is not in the list is dropped.
             var output = from i in ENABLEMain.EPObjectsV7
-                join o in idFresults on i equals o.Name
+                join o in idFresults on i.ToUpperInvariant() equals o.Name.ToUpperInvariant()
                 select o;
 
             foreach (IDFObject idfObject in output)
@@ -147,7 +148,8 @@ namespace ENABLE
                         }
                     }
                     string[] idFobjects;
-                    if (eplusObjectFoundAtLine)
+                    // Inside an object, blank lines and lines starting with '!' are skipped too.
+                    if (eplusObjectFoundAtLine && (!Utilities.IsNullOrWhiteSpace(line)) && (line.Trim().IndexOf('!') != 0))
                     {
                         if (line.Contains(';'))
                         {

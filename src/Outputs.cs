@@ -374,7 +374,8 @@ namespace ENABLE
                                         splits[i - 2] = split[i];
                                 }
                                 // add to return value
-                                capacitiesDictionary.Add(split[1], splits);
+                                // A later component with the same name replaces an earlier one.
+                                capacitiesDictionary[split[1]] = splits;
                             }
                         }
                     }

@@ -128,8 +128,8 @@ namespace ENABLE
     {
         private readonly Queue<ENABLEInputs> _jobQueue = new Queue<ENABLEInputs>();
         /// <summary>
-        /// Counts queued jobs: each enqueue releases one slot and each dequeue waits for one, so a
-        /// worker blocks in DequeueJob until a job is available.
+        /// Counts queued jobs: each enqueue releases one slot and each dequeue takes one, so a
+        /// worker gets a job from DequeueJob only while a slot is left.
         /// </summary>
         private readonly Semaphore _semaphore = new Semaphore(0, ushort.MaxValue);
         private readonly Dictionary<ENABLEDictionaryKey, ENABLEInputs> _jobDictionary = new Dictionary<ENABLEDictionaryKey, ENABLEInputs>();
@@ -359,8 +359,7 @@ namespace ENABLE
         void Processing()
         {
             // The count is read without the queue lock. Two workers can both see one remaining
-            // job; the second then blocks on the semaphore in DequeueJob until another job is
-            // queued.
+            // job; the second then gets no job from DequeueJob and checks the count again.
             while ((_jobQueue.Count > 0))
             {
                 var job = DequeueJob();
@@ -407,7 +406,9 @@ namespace ENABLE
 
         ENABLEInputs DequeueJob()
         {
-            _semaphore.WaitOne();
+            // All jobs are queued before the workers start, so a worker that finds no slot
+            // returns null at once rather than waiting for a job that never comes.
+            if (!_semaphore.WaitOne(0)) return null;
             lock (_jobQueue)
             {
                 return _jobQueue.Dequeue();

@@ -44,6 +44,9 @@ namespace ENABLE.Tests
                 Assert.Contains(objects.Single(o => o.Name == "People").FieldObjectData, row => row[5].Value == args[11]);
 
                 var levels = System.Math.Min(int.Parse(args[5]), 3);
+                // The mid level's zones and plenums stand for the floors between bot and top.
+                var midMultiplier = System.Math.Max(int.Parse(args[5]) - 2, 1);
+                Assert.All(objects.Single(o => o.Name == "Zone").FieldObjectData, row => Assert.Equal(row[0].Value.Contains("_mid") ? midMultiplier : 1, double.Parse(row[6].Value)));
                 Assert.Equal(levels * 5 + (args[68] == "Gable" ? 1 : 0) + (args[69] == "true" ? (args[68] == "Flat" ? levels : levels * 5) : 0), objects.Single(o => o.Name == "Zone").FieldObjectData.Count);
 
                 // Night ventilation: one fan performance and one manager for each system.
@@ -51,6 +54,13 @@ namespace ENABLE.Tests
                 var nightVent = objects.SingleOrDefault(o => o.Name == "AvailabilityManager:NightVentilation");
                 Assert.Equal(args[39] == "true" ? fans : 0, nightVent == null ? 0 : nightVent.FieldObjectData.Count);
             }
+        }
+
+        [Fact]
+        public void ParserSkipsBlankAndCommentLinesInsideAnObject()
+        {
+            var objects = new IDF(new ENABLEInputs()).CreateObjects("Zone,\n    Core_bot,                !- Name\n\n    ! at the origin\n    0;                       !- Direction of Relative North {deg}\n");
+            Assert.Equal(new[] { "Core_bot", "0" }, objects.Single().FieldObjectData.Single().Select(field => field.Value));
         }
 
         [Fact]

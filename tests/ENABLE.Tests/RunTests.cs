@@ -9,10 +9,13 @@ namespace ENABLE.Tests
 {
     public class RunTests
     {
-        [Fact]
-        public void RunInTerminalWritesBothBuildingsToOutputs()
+        private static readonly string RunFolder = Path.Combine(StartTests.ProgramFolder, "RunFolder");
+
+        /// <summary>
+        /// Runs the program in a pseudo-terminal under the given locale and returns what the screen showed.
+        /// </summary>
+        private static string RunInTerminal(string locale, out int exitCode)
         {
-            var runFolder = Path.Combine(StartTests.ProgramFolder, "RunFolder");
             var start = new ProcessStartInfo("script", "-qec \"stty cols 120 rows 40; mono ENABLE.exe " + string.Join(" ", Example.Arguments()) + "\" /dev/null")
             {
                 WorkingDirectory = StartTests.ProgramFolder,
@@ -20,16 +23,27 @@ namespace ENABLE.Tests
                 RedirectStandardOutput = true
             };
             start.EnvironmentVariables["TERM"] = "xterm";
-            string screen;
+            start.EnvironmentVariables["LC_ALL"] = locale;
             using (var process = Process.Start(start))
             {
-                screen = process.StandardOutput.ReadToEnd();
+                var screen = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
+                exitCode = process.ExitCode;
+                return screen;
             }
+        }
 
+        [Fact]
+        public void RunInTerminalWritesBothBuildingsToOutputs()
+        {
+            int exitCode;
+            var screen = RunInTerminal("C", out exitCode);
+
+            Assert.Equal(0, exitCode);
             Assert.Contains("Percentage of runs (", screen);
             Assert.Contains("Thread: 1 running EnergyPlus simulation: ", screen);
-            var rows = File.ReadAllLines(Path.Combine(runFolder, "Outputs.csv")).Select(line => line.Split(',')).ToDictionary(row => row[0]);
+            var outputs = File.ReadAllLines(Path.Combine(RunFolder, "Outputs.csv"));
+            var rows = outputs.Select(line => line.Split(',')).ToDictionary(row => row[0]);
             Assert.Equal(new[] { "1a", "1b" }, rows.Keys.OrderBy(key => key));
             foreach (var row in rows.Values)
             {
@@ -37,8 +51,25 @@ namespace ENABLE.Tests
                 Assert.All(new[] { 2, 3, 4, 7, 8, 9, 10 }, column => Assert.True(double.Parse(row[column]) > 0, row[0] + " column " + column));
                 Assert.All(new[] { 11, 12, 13, 14 }, column => Assert.True(double.Parse(row[column]) >= 0));
             }
-            Assert.Empty(Directory.GetDirectories(runFolder));
-            Assert.Empty(Directory.GetFiles(runFolder, "*Table.csv"));
+            Assert.Empty(Directory.GetDirectories(RunFolder));
+            Assert.Empty(Directory.GetFiles(RunFolder, "*Table.csv"));
+
+            // A user whose culture writes decimals with a comma gets the same numbers.
+            RunInTerminal("de_DE.UTF-8", out exitCode);
+            Assert.Equal(outputs.OrderBy(line => line), File.ReadAllLines(Path.Combine(RunFolder, "Outputs.csv")).OrderBy(line => line));
+        }
+
+        [Fact]
+        public void RunWithMissingArgumentsSaysWhyAndFails()
+        {
+            var start = new ProcessStartInfo("mono", "ENABLE.exe 1 5A") { WorkingDirectory = StartTests.ProgramFolder, UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(start))
+            {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Equal(1, process.ExitCode);
+                Assert.Contains("outside the bounds", output);
+            }
         }
     }
 }
