@@ -10,9 +10,9 @@ namespace ENABLE
     {
         #region IDF for Parsing
 
-        public List<IDFObject> CreateObjects(string inputFile)
+        public List<IDFObject> CreateObjects(string idfText)
         {
-            return CreateIdFtoObjects(inputFile);
+            return CreateIDFtoObjects(idfText);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace ENABLE
         /// IDFObject.
         /// </summary>
         private List<List<IDFFieldObject>> _idfMultiFieldObjectData;
-        private IDFObject _idFobject;
+        private IDFObject _idfObject;
 
         protected IDFConverter()
         {
@@ -30,16 +30,16 @@ namespace ENABLE
         /// <summary>
         /// Converts ENABLE objects to IDF input file format.
         /// </summary>
-        /// <param name="idFresults">The ENABLE objects.</param>
+        /// <param name="idfResults">The ENABLE objects.</param>
         /// <returns>Complete IDF input file in string format.</returns>
-        protected string CreateObjectstoIDF(IEnumerable<IDFObject> idFresults)
+        protected string CreateObjectstoIDF(IEnumerable<IDFObject> idfResults)
         {
             StringBuilder builder = new StringBuilder();
             // The join keeps the order of ENABLEMain.EPObjectsV7, so objects are written in that
             // list's order. Names match in any letter case, as the parser reads them; any object
             // whose name is not in the list is dropped.
             var output = from i in ENABLEMain.EPObjectsV7
-                join o in idFresults on i.ToUpperInvariant() equals o.Name.ToUpperInvariant()
+                join o in idfResults on i.ToUpperInvariant() equals o.Name.ToUpperInvariant()
                 select o;
 
             foreach (IDFObject idfObject in output)
@@ -47,8 +47,8 @@ namespace ENABLE
                 // Each field list is written as its own block headed by the object type name.
                 foreach (List<IDFFieldObject> multiFieldobjectList in idfObject.FieldObjectData)
                 {
-                    StringBuilder clb = new StringBuilder();
-                    clb.Append(idfObject.Name).AppendLine(",");
+                    StringBuilder objectText = new StringBuilder();
+                    objectText.Append(idfObject.Name).AppendLine(",");
 
                     foreach (IDFFieldObject idfFieldObject in multiFieldobjectList)
                     {
@@ -56,14 +56,14 @@ namespace ENABLE
                         // Pads each value so the field-name comment starts at column 29 (4 indent
                         // + 24 + comma). Values of 23 or more characters get a single space
                         // instead.
-                        int num = 24 - value.Length;
-                        clb.Append("    ").Append(value).Append(",").Append((num > 1) ? new string(' ', num) : " ").AppendLine(idfFieldObject.Name);
+                        int padCount = 24 - value.Length;
+                        objectText.Append("    ").Append(value).Append(",").Append((padCount > 1) ? new string(' ', padCount) : " ").AppendLine(idfFieldObject.Name);
                     }
                     // The last comma in the block is turned into ';', which ends the object. That
                     // comma is the separator after the final value, because field names come after
                     // it.
-                    int num2 = clb.ToString().LastIndexOf(',');
-                    builder.AppendLine(clb.Replace(',', ';', num2, clb.Length - num2).ToString());
+                    int lastCommaIndex = objectText.ToString().LastIndexOf(',');
+                    builder.AppendLine(objectText.Replace(',', ';', lastCommaIndex, objectText.Length - lastCommaIndex).ToString());
                 }
             }
             return builder.ToString();
@@ -72,7 +72,7 @@ namespace ENABLE
         /// <summary>
         /// Converting IDF physics objects to ENABLE physics objects for V5.
         /// </summary>
-        protected List<IDFObject> CreateIdFtoObjects(string inputFile, string fileNameWithPath)
+        protected List<IDFObject> CreateIDFtoObjects(string inputFile, string fileNameWithPath)
         {
             string inputString;
 
@@ -80,13 +80,13 @@ namespace ENABLE
             {
                 inputString = streamReader.ReadToEnd();
             }
-            return CreateIdFtoObjects(inputString);
+            return CreateIDFtoObjects(inputString);
         }
 
         /// <summary>
         /// Converting IDF physics objects to ENABLE physics objects for V5.
         /// </summary>
-        protected List<IDFObject> CreateIdFtoObjects(string inputFile)
+        protected List<IDFObject> CreateIDFtoObjects(string idfText)
         {
             // Parses IDF text line by line into IDFObjects. An object starts at a line whose first
             // comma-separated token matches a known type, and ends at the line that holds ';'.
@@ -97,7 +97,7 @@ namespace ENABLE
 
 
 
-            using (StringReader stringReader = new StringReader(inputFile))
+            using (StringReader stringReader = new StringReader(idfText))
             {
                 string line;
                 bool eplusObjectFoundAtLine = false;
@@ -109,16 +109,16 @@ namespace ENABLE
                     // starting with '!' are ignored here.
                     if ((!eplusObjectFoundAtLine) && (!Utilities.IsNullOrWhiteSpace(line)) && (line.Trim().IndexOf('!') != 0))
                     {
-                        string[] bc = null;
+                        string[] lineTokens = null;
                         if (line.Contains(','))
                         {
-                            bc = line.Split(',');
+                            lineTokens = line.Split(',');
                         }
                         string objectName = line.Replace(",", "").Trim().ToUpperInvariant();
                         foreach (string item in epObjectsV7)
                         {
                             if (objectName.Equals(item)
-                                || (bc != null && bc[0].Trim().ToUpperInvariant().Equals(item)))
+                                || (lineTokens != null && lineTokens[0].Trim().ToUpperInvariant().Equals(item)))
                             {
                                 // A type is only accepted when the line has a comma. A bare type
                                 // name with no comma does not open an object.
@@ -131,14 +131,14 @@ namespace ENABLE
                                     // field list is appended to its FieldObjectData.
                                     if (!list.Any())
                                     {
-                                        _idFobject = new IDFObject();
+                                        _idfObject = new IDFObject();
                                         _idfMultiFieldObjectData = new List<List<IDFFieldObject>>();
                                         isEplusObjectNew = true;
                                     }
                                     else
                                     {
-                                        _idFobject = list.First();
-                                        _idfMultiFieldObjectData = _idFobject.FieldObjectData;
+                                        _idfObject = list.First();
+                                        _idfMultiFieldObjectData = _idfObject.FieldObjectData;
                                         isEplusObjectNew = false;
                                     }
                                     _idfFieldObjectData = new List<IDFFieldObject>();
@@ -147,7 +147,7 @@ namespace ENABLE
                             }
                         }
                     }
-                    string[] idFobjects;
+                    string[] fieldTokens;
                     // Inside an object, blank lines and lines starting with '!' are skipped too.
                     if (eplusObjectFoundAtLine && (!Utilities.IsNullOrWhiteSpace(line)) && (line.Trim().IndexOf('!') != 0))
                     {
@@ -155,31 +155,31 @@ namespace ENABLE
                         {
                             // ';' is treated as a comma, so the last field splits like the others,
                             // and this line closes the object.
-                            idFobjects = line.Replace(';', ',').Split(',');
+                            fieldTokens = line.Replace(';', ',').Split(',');
                             eplusObjectFoundAtLine = false;
                         }
                         else
                         {
-                            idFobjects = line.Split(',');
+                            fieldTokens = line.Split(',');
                         }
 
                         // One or two tokens means a "value, !name" line. Token 0 is the value and
                         // token 1 is the field name.
-                        if ((idFobjects.Length > 0) && (idFobjects.Length < 3))
+                        if ((fieldTokens.Length > 0) && (fieldTokens.Length < 3))
                         {
                             if (isNameField)
                             {
                                 // The first line after the type becomes the object's Name. This
                                 // overwrites the type Name set from the match above.
-                                _idFobject.Name = idFobjects[0].Trim();
+                                _idfObject.Name = fieldTokens[0].Trim();
                                 isNameField = false;
                             }
                             else
                             {
                                 _idfFieldObjectData.Add(new IDFFieldObject
                                 {
-                                    Name = idFobjects[1].Trim(),
-                                    Value = idFobjects[0].Trim()
+                                    Name = fieldTokens[1].Trim(),
+                                    Value = fieldTokens[0].Trim()
                                 });
                             }
                         }
@@ -189,17 +189,17 @@ namespace ENABLE
                             // is used as the field name for every value on it.
                             if (isNameField)
                             {
-                                _idFobject.Name = idFobjects[0].Trim();
+                                _idfObject.Name = fieldTokens[0].Trim();
                             }
-                            int last = idFobjects.Length - 1;
+                            int last = fieldTokens.Length - 1;
                             // When the type is on this same line, token 0 is the type, so values
                             // start at token 1.
                             for (int i = isNameField ? 1 : 0; i < last; i++)
                             {
                                 _idfFieldObjectData.Add(new IDFFieldObject
                                 {
-                                    Value = idFobjects[i].Trim(),
-                                    Name = idFobjects[last].Trim()
+                                    Value = fieldTokens[i].Trim(),
+                                    Name = fieldTokens[last].Trim()
                                 });
                             }
                             if (isNameField)
@@ -210,17 +210,17 @@ namespace ENABLE
 
                         // Closes the object once ';' has been seen: the field list is stored, and
                         // a new object is added to the result only once.
-                        if (!eplusObjectFoundAtLine && _idFobject != null)
+                        if (!eplusObjectFoundAtLine && _idfObject != null)
                         {
                             if (_idfFieldObjectData != null)
                             {
                                 _idfMultiFieldObjectData.Add(_idfFieldObjectData);
-                                _idFobject.FieldObjectData = _idfMultiFieldObjectData;
+                                _idfObject.FieldObjectData = _idfMultiFieldObjectData;
                             }
 
                             if (isEplusObjectNew)
                             {
-                                objects.Add(_idFobject);
+                                objects.Add(_idfObject);
                             }
 
                             eplusObjectFoundAtLine = false;
