@@ -24,7 +24,7 @@ namespace ENABLE
             // Every row in an object's FieldObjectData is written as its own object under the same
             // type name. The text for all objects collects here in list order, so the insertion
             // positions chosen earlier decide the order of the file.
-            var tidfObject = new System.Text.StringBuilder();
+            var idfText = new System.Text.StringBuilder();
 
             //Create ASHRAE objects from ashrae.dat file, this function sets the objects at the top of the idf
             ASHRAEObjects(idfObjects);
@@ -55,7 +55,7 @@ namespace ENABLE
                         // Pads the value so the "!-" field names line up in one column. A
                         // 10-character value plus its comma gets 14 spaces. A value of 23 or more
                         // characters gets a single space instead of a negative count.
-                        var padCount = Convert.ToInt32((24 - value.Length));
+                        var padCount = 24 - value.Length;
                         // Each field line is indented, then the value, a comma, the padding and
                         // the field name.
                         sb.Append("    ")
@@ -68,12 +68,12 @@ namespace ENABLE
                     // into ';' ends the object, so "0.91,  !- Motor Efficiency" on the last line
                     // becomes "0.91;  !- Motor Efficiency".
                     var removeIndex = sb.ToString().LastIndexOf(',');
-                    tidfObject.AppendLine(sb.Replace(',', ';', removeIndex, sb.Length - removeIndex).ToString());
+                    idfText.AppendLine(sb.Replace(',', ';', removeIndex, sb.Length - removeIndex).ToString());
                 }
             }
             // The ASHRAE insertions, the schedule swaps and the autosize overwrite have all run on
             // idfObjects before this text is built. The output reflects all three.
-            return tidfObject.ToString();
+            return idfText.ToString();
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace ENABLE
             // at the same fields.
             foreach (var materialConstructionObject in materialConstructionObjectList)
             {
-                var materialConstructionObjectNew = (from output in materialConstructionObject select output).ToList();
+                var materialConstructionObjectNew = materialConstructionObject.ToList();
 
                 // Field 0 holds the construction or material name that picks which insulation
                 // value to apply.
@@ -158,7 +158,7 @@ namespace ENABLE
             var materialObjectList = (from output in idfObjectList where output.Name == "Material" from output2 in output.FieldObjectData select output2);
             foreach (var materialObject in materialObjectList)
             {
-                var materialObjectNew = (from output in materialObject select output).ToList();
+                var materialObjectNew = materialObject.ToList();
 
                 var materialName = materialObjectNew.ElementAt(0).Value;
                 switch (materialName)
@@ -475,7 +475,7 @@ namespace ENABLE
                 {
                     // One FanPerformance:NightVentilation row is made per fan row. Its
                     // "<prefix>n_Fan" name has to match the fan names in the HVAC templates.
-                    var hvacCountNight = (from output in fanSystem.FieldObjectData select output).Count();
+                    var hvacCountNight = fanSystem.FieldObjectData.Count;
 
                     var fanPerformance = new IDFObject();
                     fanPerformance.Name = "FanPerformance:NightVentilation";
@@ -504,7 +504,7 @@ namespace ENABLE
                     var availabilityManagerObject = idfObjectList.Where(output => output.Name == "AvailabilityManager:NightCycle").SingleOrDefault();
                     // When a NightCycle manager exists, its row count sets how many
                     // night-ventilation managers are made.
-                    if (availabilityManagerObject != null) hvacCountNight = (from output in availabilityManagerObject.FieldObjectData select output).Count();
+                    if (availabilityManagerObject != null) hvacCountNight = availabilityManagerObject.FieldObjectData.Count;
 
                     var availabilityManager = new IDFObject();
                     availabilityManager.Name = "AvailabilityManager:NightVentilation";
@@ -512,14 +512,14 @@ namespace ENABLE
                     // at most three levels (bot, mid and top), however many floors there are. For
                     // 15 PSZ systems on 3 levels that is 5, so system i = 7 maps to level index 1.
                     // For 3 VAV systems on 3 levels it is 1, so each system maps to its own level.
-                    var tempTotalFloors = hvacCountNight / Math.Min(NumberOfFloors, FloorLevels.Length);
+                    var systemsPerFloorLevel = hvacCountNight / Math.Min(NumberOfFloors, FloorLevels.Length);
                     lines = new List<List<IDFFieldObject>>();
                     for (int i = 0; i < hvacCountNight; i++)
                     {
                         var hvacLoopCount = i + 1;
                         // Each manager's control zone is perimeter zone 3 on the floor its system
                         // serves.
-                        var floorCount = (i / tempTotalFloors);
+                        var floorLevelIndex = i / systemsPerFloorLevel;
                         var availabilityManagerData = new List<IDFFieldObject>
                         {
                             new IDFFieldObject { Value = (HVACType == "VAV" ? "VAV-MZ:" : "PSZ-AC:") + hvacLoopCount + " NightVent Availability Manager", Name = "!- Name" },
@@ -529,7 +529,7 @@ namespace ENABLE
                             new IDFFieldObject { Value = "2.0", Name = "!- Ventilation Temperature Difference {deltaC}"},
                             new IDFFieldObject { Value = "15.0", Name = "!- Ventilation Temperature Low Limit {C}"},
                             new IDFFieldObject { Value = "0.3333", Name = "!- Night Venting Flow Fraction"},
-                            new IDFFieldObject { Value = "Perimeter_" + FloorLevels[floorCount] + "_ZN_3", Name = "!- Control Zone Name"},
+                            new IDFFieldObject { Value = "Perimeter_" + FloorLevels[floorLevelIndex] + "_ZN_3", Name = "!- Control Zone Name"},
                         };
 
                         lines.Add(availabilityManagerData);
@@ -549,11 +549,6 @@ namespace ENABLE
         /// <returns>Returns the idf text created from the assembled objects</returns>
         public string CreateNewIDF()
         {
-            var timePerformance = new System.Diagnostics.Stopwatch();
-            var timePerformance2 = new System.Diagnostics.Stopwatch();
-
-            timePerformance.Start();
-
             // Templates are loaded from ENABLEMain lookups keyed by parameter names. A missing key
             // throws KeyNotFoundException.
             var idf = new IDF(new ENABLEInputs());
@@ -600,9 +595,8 @@ namespace ENABLE
             PlenumLayout = "One_Zone";
 
             //Performance Curves
-            var hvacCurve = "Reference_VAV";
             // VAV uses the VAV curve set. Any other HVACType uses the PSZ-AC curves.
-            hvacCurve = HVACType == "VAV" ? "Reference_VAV" : "Reference_PSZ_AC";
+            var hvacCurve = HVACType == "VAV" ? "Reference_VAV" : "Reference_PSZ_AC";
 
             //Envelope Name and Limits
             var xWall = "Wall_" + WallType;
@@ -1086,7 +1080,6 @@ namespace ENABLE
             // VAV adds its own schedule set on top of the building type's common schedules.
             if (HVACType == "VAV") Utilities.CombineIDF(idfObjectList, idf.CreateObjects(ENABLEMain.Schedules["Reference_VAV"]));
 
-            timePerformance.Stop();
             return idf.CreateIDF(idfObjectList);
         }
 
@@ -1111,20 +1104,18 @@ namespace ENABLE
 
             foreach (var simObject in simObjectFieldData)
             {
-                var simObjectNew = (from output in simObject select output).ToList();
-
-                int csO = simObjectNew.Count;
+                var simObjectNew = simObject.ToList();
 
                 // Sets the fifth SimulationControl field to "No".
-                if (csO > 3) simObjectNew.ElementAt(4).Value = "No";
+                if (simObjectNew.Count > 3) simObjectNew.ElementAt(4).Value = "No";
             }
 
             // This name is the one the sizing outputs are read back under.
             var newIDFName = "Actual" + RunNumber + "t";
 
-            var newIDFEditorFile = idf.CreateEnableidf(newIDF);
+            var newIDFInput = idf.CreateEnableidf(newIDF);
 
-            Processing.ProcessingRun(BaselineInputs.RunNumber, BaselineInputs.WeatherFile, newIDFEditorFile, false, true);
+            Processing.ProcessingRun(BaselineInputs.RunNumber, BaselineInputs.WeatherFile, newIDFInput, false, true);
 
             // Uses the ratio of outdoor air per person to people density, scaled by floor area per
             // HVAC system. For example, 10 / 0.05 × 50000 / 5 = 2,000,000.
@@ -1147,20 +1138,20 @@ namespace ENABLE
         {
             // Maps each upper-case object type to the field indices that take sized values. The
             // order of the indices matches the order of the values in each output entry.
-            var autosizeObjectDictionary = new Dictionary<string, double[]>
+            var autosizeObjectDictionary = new Dictionary<string, int[]>
             {
-                {"SIZING:SYSTEM", new[]{2d}},
-                {"AIRTERMINAL:SINGLEDUCT:VAV:REHEAT", new[]{4d, 11d}},
-                {"FAN:VARIABLEVOLUME", new[] {4d}},
-                {"COIL:COOLING:DX:TWOSPEED", new[] {5d, 2d, 3d, 16d, 13d, 14d}},
-                {"COIL:HEATING:ELECTRIC", new[]{3d}},
-                {"COIL:HEATING:GAS", new[]{3d}},
-                {"CONTROLLER:OUTDOORAIR", new[]{6d,5d}},
-                {"AIRLOOPHVAC", new[]{3d}},
-                {"BRANCH", new[]{1d}},
-                {"PUMP:CONSTANTSPEED", new[]{3d,5d}},
-                {"WATERHEATER:MIXED", new[]{36d,37d}},
-                {"PLANTLOOP", new[]{7d,9d}}
+                {"SIZING:SYSTEM", new[]{2}},
+                {"AIRTERMINAL:SINGLEDUCT:VAV:REHEAT", new[]{4, 11}},
+                {"FAN:VARIABLEVOLUME", new[] {4}},
+                {"COIL:COOLING:DX:TWOSPEED", new[] {5, 2, 3, 16, 13, 14}},
+                {"COIL:HEATING:ELECTRIC", new[]{3}},
+                {"COIL:HEATING:GAS", new[]{3}},
+                {"CONTROLLER:OUTDOORAIR", new[]{6,5}},
+                {"AIRLOOPHVAC", new[]{3}},
+                {"BRANCH", new[]{1}},
+                {"PUMP:CONSTANTSPEED", new[]{3,5}},
+                {"WATERHEATER:MIXED", new[]{36,37}},
+                {"PLANTLOOP", new[]{7,9}}
             };
 
             // Object types and row names are upper-cased before lookup, so the output keys are
@@ -1186,8 +1177,7 @@ namespace ENABLE
                     foreach (var inputIndex in autosizeObjectDictionary[tempObjectName])
                     {
                         //Replace values
-                        var valueIndex = (int)inputIndex;
-                        idfObjectList[i].FieldObjectData[j].ElementAt(valueIndex).Value = autosizeOutputValue[loopCounter];
+                        idfObjectList[i].FieldObjectData[j].ElementAt(inputIndex).Value = autosizeOutputValue[loopCounter];
                         // The value index stops at the last output value, and any remaining field
                         // indices reuse it. For a two-speed coil with six indices and three
                         // values, fields 5, 2 and 3 take values 0, 1 and 2, and fields 16, 13 and
