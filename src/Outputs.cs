@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -31,9 +32,9 @@ namespace ENABLE
                     int end = data.IndexOf("End Uses By Subcategory", StringComparison.Ordinal);
                     if (end != -1)
                     {
-                        int length = start + "End Uses".Length;
-                        int len = end - length;
-                        string result = data.Substring(length, len);
+                        int startIndex = start + "End Uses".Length;
+                        int len = end - startIndex;
+                        string result = data.Substring(startIndex, len);
                         using (StringReader stringReader = new StringReader(result))
                         {
                             string line;
@@ -303,9 +304,9 @@ namespace ENABLE
         /// Maps each component name to its sizing values from the ComponentSizingSummary report. A
         /// line with no comma sets the component type for the rows that follow it.
         /// </summary>
-        public static System.Collections.Generic.Dictionary<string, string[]> ReadAutosizeOutput(string runName, double minOA)
+        public static Dictionary<string, string[]> ReadAutosizeOutput(string runName, double minOA)
         {
-            System.Collections.Generic.Dictionary<string, string[]> capacitiesDictionary = new System.Collections.Generic.Dictionary<string, string[]>();
+            Dictionary<string, string[]> capacitiesDictionary = new Dictionary<string, string[]>();
 
             using (StreamReader sr = new StreamReader(ENABLEMain.outputFolder + runName + "Table.csv"))
             {
