@@ -130,9 +130,9 @@ namespace ENABLE
             // The model is always written as in.idf, the weather as in.epw and in.stat, and the
             // data dictionary as Energy+.idd. EnergyPlus is started without arguments and picks
             // these fixed names up from the working directory.
-            using (var weatherIDFFile = new StreamWriter(tempFolder + "in.idf", false))
+            using (var idfFile = new StreamWriter(tempFolder + "in.idf", false))
             {
-                weatherIDFFile.WriteLine(completeIDFInput);
+                idfFile.WriteLine(completeIDFInput);
             }
             // An unknown city key throws KeyNotFoundException here, after the idd and idf are
             // already written. The keys in both dictionaries must match weatherFile exactly.
@@ -146,38 +146,38 @@ namespace ENABLE
             if (!File.Exists(tempFolder + "expandedidf.err"))
             {
                 //Process for invoking EnergyPlus.
-                using (var e = new Process())
+                using (var energyPlus = new Process())
                 {
                     //Enables output events for the process.
-                    e.EnableRaisingEvents = true;
+                    energyPlus.EnableRaisingEvents = true;
             
                     //Sets the command line arguments to get EnergyPlus running.
-                    e.StartInfo.FileName = energyPlusFolder + "EnergyPlus.exe";
+                    energyPlus.StartInfo.FileName = energyPlusFolder + "EnergyPlus.exe";
                     // EnergyPlus writes its outputs to the working directory, so every later
                     // File.Exists check and ReadVarsESO call depends on this being tempFolder.
-                    e.StartInfo.WorkingDirectory = tempFolder;
-                    e.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                    e.StartInfo.RedirectStandardOutput = true;
-                    e.StartInfo.UseShellExecute = false;
-                    e.StartInfo.CreateNoWindow = true;
+                    energyPlus.StartInfo.WorkingDirectory = tempFolder;
+                    energyPlus.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                    energyPlus.StartInfo.RedirectStandardOutput = true;
+                    energyPlus.StartInfo.UseShellExecute = false;
+                    energyPlus.StartInfo.CreateNoWindow = true;
 
                     //Attaches an event handler to receive and display the output.
                     _procOutput = new StringBuilder("");
                     // Attaching the handler only works because RedirectStandardOutput is true and
                     // UseShellExecute is false. Lines are delivered only after BeginOutputReadLine
                     // is called.
-                    e.OutputDataReceived += ProcOutputHandler;
+                    energyPlus.OutputDataReceived += ProcOutputHandler;
 
                     //Starts the stopwatch
                     _outputDataStopwatch = new Stopwatch();
                     _outputDataStopwatch.Start();
 
                     //Starts the process, and waits for it to end.
-                    e.Start();
-                    e.BeginOutputReadLine();
+                    energyPlus.Start();
+                    energyPlus.BeginOutputReadLine();
                     // WaitForExit has no timeout, so a hung EnergyPlus blocks this thread
                     // indefinitely.
-                    e.WaitForExit();
+                    energyPlus.WaitForExit();
                 }
             }
             
@@ -306,7 +306,7 @@ namespace ENABLE
             }
             // The temp folder is deleted whether or not the simulation succeeded, so each run
             // starts from freshly written input files.
-            TryDeleteTempFolder(ref tempFolder);
+            TryDeleteTempFolder(tempFolder);
 
             if (!autosizeRun)
             {
@@ -316,7 +316,7 @@ namespace ENABLE
             }
         }
 
-        private void TryDeleteTempFolder(ref string tempFolder)
+        private void TryDeleteTempFolder(string tempFolder)
         {
             const int numTries = 5;
 
@@ -336,7 +336,7 @@ namespace ENABLE
                     // file handles before the next delete attempt. Any exception counts as a
                     // failed attempt.
                     Thread.Sleep(100);
-                    TryDeleteTempFolder(ref tempFolder);
+                    TryDeleteTempFolder(tempFolder);
                 }
             }
         }

@@ -15,7 +15,7 @@ namespace ENABLE
         /// One lock is shared by every caller, so bars from different threads never interleave
         /// their cursor moves.
         /// </summary>
-        private static readonly object Consoleupdatelock = new object();
+        private static readonly object ConsoleUpdateLock = new object();
 
         /// <summary>
         /// Writes the message from column 0 and pads it with spaces to the window width, so a
@@ -38,7 +38,7 @@ namespace ENABLE
 
         public static void RenderConsoleProgress(Dictionary<int, double> threadDictionary)
         {
-            lock (Consoleupdatelock)
+            lock (ConsoleUpdateLock)
             {
                 // The dictionary is copied under the lock, so worker threads can keep updating
                 // their own entries while this frame is drawn from a stable snapshot.
@@ -60,12 +60,12 @@ namespace ENABLE
             Console.CursorTop = 1;
 
             int consoleWidth = Console.WindowWidth - 1;
-            // If both counters are integers, this division truncates to 0 until every run is done.
-            // The percentage then jumps straight from 0 to 100.
-            double progressOne = Simulations.CurrentRunTotal/Simulations.TotalNumberOfRuns*100.0;
+            // Both counters are doubles, so the percentage rises by one run's share as each run
+            // finishes.
+            double overallProgress = Simulations.CurrentRunTotal/Simulations.TotalNumberOfRuns*100.0;
             // The bar width scales with the percentage: at 80 columns (79 usable) and 50%, the bar
             // is 39 characters wide.
-            int completedWidth = (int) ((consoleWidth*progressOne)/100);
+            int completedWidth = (int) ((consoleWidth*overallProgress)/100);
             string line;
 
             // Values at or above 100% are capped at the full width, so a negative pad length is
@@ -73,12 +73,12 @@ namespace ENABLE
             if (completedWidth < consoleWidth)
                 line = new string(progressBarCharacter, completedWidth) + new string(' ', consoleWidth - completedWidth);
             else
-                line = new string(progressBarCharacter, consoleWidth) + new string(' ', 0);
+                line = new string(progressBarCharacter, consoleWidth);
             Console.Write(line);
 
             Console.CursorTop++;
             OverwriteConsoleMessage("Percentage of runs (" + Simulations.CurrentRunTotal + "/" + Simulations.TotalNumberOfRuns +
-                             ") completed: " + (int) progressOne + "%");
+                             ") completed: " + (int) overallProgress + "%");
             Console.CursorTop++;
             Console.CursorLeft = 0;
             foreach (KeyValuePair<int, double> item in threadDict)
@@ -88,7 +88,7 @@ namespace ENABLE
                 if (completedWidth < consoleWidth)
                     line = new string(progressBarCharacter, completedWidth) + new string(' ', consoleWidth - completedWidth);
                 else
-                    line = new string(progressBarCharacter, consoleWidth) + new string(' ', 0);
+                    line = new string(progressBarCharacter, consoleWidth);
                 Console.Write(line);
 
                 Console.CursorTop++;

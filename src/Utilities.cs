@@ -40,19 +40,14 @@ namespace ENABLE
 
         /// <summary>
         /// The stream is always closed, whether deserialization succeeds or throws, so callers must
-        /// not reuse it. A serialization failure is rethrown unchanged.
+        /// not reuse it. A serialization failure reaches the caller unchanged.
         /// </summary>
         static T Deserialize<T>(Stream stream)
         {
             try
             {
                 var formatter = new BinaryFormatter();
-                var result = (T)formatter.Deserialize(stream);
-                return result;
-            }
-            catch (System.Runtime.Serialization.SerializationException)
-            {
-                throw;
+                return (T)formatter.Deserialize(stream);
             }
             finally
             {
@@ -368,8 +363,8 @@ namespace ENABLE
                     IDF idfObj = new IDF(job);
                     // Builds the IDF model, writes it to a file, then runs the simulation on that
                     // file before its results are read back into the job.
-                    string idfFilePath = idfObj.CreateEnableidf(idfObj.CreateObjects(idfObj.CreateNewIDF()));
-                    idfObj.Process(job.RunNumber, job.WeatherFile, idfFilePath, job.Baseline);
+                    string completeIDFInput = idfObj.CreateEnableidf(idfObj.CreateObjects(idfObj.CreateNewIDF()));
+                    idfObj.Process(job.RunNumber, job.WeatherFile, completeIDFInput, job.Baseline);
                     Outputs.ReadOutputs(job);
                     AddJobToDict(job);
                 }
@@ -401,7 +396,6 @@ namespace ENABLE
                 _jobQueue.Enqueue(job);
             }
             _semaphore.Release(1);
-            return;
         }
 
         ENABLEInputs DequeueJob()
@@ -428,7 +422,6 @@ namespace ENABLE
                     Baseline = job.Baseline
                 }, job);
             }
-            return;
         }
         
         /// <summary>
