@@ -6,19 +6,9 @@ namespace ENABLE
     {
         public int RunNumber { get; set; }
         public bool Baseline { get { return _baseline; } set { _baseline = value;} }
-        /// <summary>
-        /// The setter's placeholder allocation is always replaced by the assigned value, so the
-        /// result is just the value passed in, including null.
-        /// </summary>
         public ENABLEInputs BaselineInputs {
             get { return _baselineInputs; }
-            set {
-                if (_baselineInputs == null)
-                {
-                    _baselineInputs = new ENABLEInputs();
-                }
-                _baselineInputs = value;
-            }
+            set { _baselineInputs = value; }
         }
 
         private ENABLEInputs _baselineInputs = null;

@@ -219,7 +219,7 @@ namespace ENABLE
 					File.Delete(outputFolder + "Baseline1.idf");
 					File.Delete(outputFolder + "Baseline1Table.csv");
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
 					// The counter is static and never reset, so retries are spread across the
 					// whole process lifetime.
@@ -281,7 +281,7 @@ namespace ENABLE
 				File.Delete(outputFolder + "Outputs.csv");
 				
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				_tryDeleteAttempts++;
 				Thread.Sleep(100);

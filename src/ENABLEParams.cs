@@ -698,21 +698,21 @@ namespace ENABLE
             // about 31.89 m.
             double SouthSmallWinWidth = BuildingLengthWinArea / SouthSmallWinHeight;
             double SouthBigWinWidth = BuildingLengthWinHeight / SouthBigWinHeight;
-            double BuildingEastWestWin = BuildingWidthPerimeterFloorArea * this.EastWWR;
+            double BuildingEastWinArea = BuildingWidthPerimeterFloorArea * this.EastWWR;
             double EastSmallWinHeight = 1.308;
             double EastBigWinHeight = 1.524;
-            double EastSmallWinWidth = BuildingEastWestWin / EastSmallWinHeight;
-            double EastBigWinWidth = BuildingEastWestWin / EastBigWinHeight;
+            double EastSmallWinWidth = BuildingEastWinArea / EastSmallWinHeight;
+            double EastBigWinWidth = BuildingEastWinArea / EastBigWinHeight;
             double BuildingNorthWinArea = BuildingPerimeterFloorArea * this.NorthWWR;
             double NorthSmallWinHeight = 1.308;
             double NorthBigWinHeight = 1.524;
             double NorthSmallWinWidth = BuildingNorthWinArea / NorthSmallWinHeight;
             double NorthBigWinWidth = BuildingNorthWinArea / NorthBigWinHeight;
-            double BuildingEastWestWin2 = BuildingWidthPerimeterFloorArea * this.WestWWR;
+            double BuildingWestWinArea = BuildingWidthPerimeterFloorArea * this.WestWWR;
             double WestSmallWinHeight = 1.308;
             double WestBigWinHeight = 1.524;
-            double WestSmallWinWidth = BuildingEastWestWin2 / WestSmallWinHeight;
-            double WestBigWinWidth = BuildingEastWestWin2 / WestBigWinHeight;
+            double WestSmallWinWidth = BuildingWestWinArea / WestSmallWinHeight;
+            double WestBigWinWidth = BuildingWestWinArea / WestBigWinHeight;
             // The south door is centred on the length and spans 0.915 m to each side of the
             // midpoint, 1.83 m in all. For example, a 50 m length gives edges at 24.085 m and
             // 25.915 m.
@@ -739,13 +739,13 @@ namespace ENABLE
             // the building width.
             if (EastSmallWinWidth < EastSmallWinHeight)
             {
-                EastSmallWinHeight = BuildingEastWestWin / 2.0;
-                EastSmallWinWidth = BuildingEastWestWin / 2.0;
+                EastSmallWinHeight = BuildingEastWinArea / 2.0;
+                EastSmallWinWidth = BuildingEastWinArea / 2.0;
             }
             else if (EastSmallWinWidth > this.BuildingWidth1)
             {
                 EastSmallWinWidth = this.BuildingWidth1 - 0.002;
-                EastSmallWinHeight = BuildingEastWestWin / EastSmallWinWidth < PlenumClearance ? BuildingEastWestWin / EastSmallWinWidth : PlenumClearance;
+                EastSmallWinHeight = BuildingEastWinArea / EastSmallWinWidth < PlenumClearance ? BuildingEastWinArea / EastSmallWinWidth : PlenumClearance;
             }
 
             if (NorthSmallWinWidth < NorthSmallWinHeight)
@@ -761,13 +761,13 @@ namespace ENABLE
 
             if (WestSmallWinWidth < WestSmallWinHeight)
             {
-                WestSmallWinHeight = BuildingEastWestWin2 / 2.0;
-                WestSmallWinWidth = BuildingEastWestWin2 / 2.0;
+                WestSmallWinHeight = BuildingWestWinArea / 2.0;
+                WestSmallWinWidth = BuildingWestWinArea / 2.0;
             }
             else if (WestSmallWinWidth > this.BuildingWidth1)
             {
                 WestSmallWinWidth = this.BuildingWidth1 - 0.002;
-                WestSmallWinHeight = BuildingEastWestWin2 / WestSmallWinWidth < PlenumClearance ? BuildingEastWestWin2 / WestSmallWinWidth : PlenumClearance;
+                WestSmallWinHeight = BuildingWestWinArea / WestSmallWinWidth < PlenumClearance ? BuildingWestWinArea / WestSmallWinWidth : PlenumClearance;
             }
 
             // These offsets centre each small window on its wall. For example, (50 − 31.89) × 0.5
@@ -779,10 +779,10 @@ namespace ENABLE
             // These offsets centre each window vertically within the reduced floor height. They
             // use the small-window heights, and every floor's window upper and lower heights below
             // are built from them.
-            double WinHeightOffset = (FloorToFloorHeight - SouthSmallWinHeight) * 0.5;
-            double WinHeightOffset2 = (FloorToFloorHeight - EastSmallWinHeight) * 0.5;
-            double WinHeightOffset3 = (FloorToFloorHeight - NorthSmallWinHeight) * 0.5;
-            double WinHeightOffset4 = (FloorToFloorHeight - WestSmallWinHeight) * 0.5;
+            double SouthWinHeightOffset = (FloorToFloorHeight - SouthSmallWinHeight) * 0.5;
+            double EastWinHeightOffset = (FloorToFloorHeight - EastSmallWinHeight) * 0.5;
+            double NorthWinHeightOffset = (FloorToFloorHeight - NorthSmallWinHeight) * 0.5;
+            double WestWinHeightOffset = (FloorToFloorHeight - WestSmallWinHeight) * 0.5;
 
             // Big windows use the same clamping rule, but the height is capped at the above-ground
             // floor-to-floor height instead of the plenum clearance.
@@ -799,13 +799,13 @@ namespace ENABLE
 
             if (EastBigWinWidth < EastBigWinHeight)
             {
-                EastBigWinHeight = BuildingEastWestWin / 2.0;
-                EastBigWinWidth = BuildingEastWestWin / 2.0;
+                EastBigWinHeight = BuildingEastWinArea / 2.0;
+                EastBigWinWidth = BuildingEastWinArea / 2.0;
             }
             else if (EastBigWinWidth > this.BuildingWidth1)
             {
                 EastBigWinWidth = this.BuildingWidth1 - 0.002;
-                EastBigWinHeight = BuildingEastWestWin / EastBigWinWidth < AboveGroundFloorToFloorHeight ? BuildingEastWestWin / EastBigWinWidth : AboveGroundFloorToFloorHeight;
+                EastBigWinHeight = BuildingEastWinArea / EastBigWinWidth < AboveGroundFloorToFloorHeight ? BuildingEastWinArea / EastBigWinWidth : AboveGroundFloorToFloorHeight;
             }
 
             if (NorthBigWinWidth < NorthBigWinHeight)
@@ -821,13 +821,13 @@ namespace ENABLE
 
             if (WestBigWinWidth < WestBigWinHeight)
             {
-                WestBigWinHeight = BuildingEastWestWin2 / 2.0;
-                WestBigWinWidth = BuildingEastWestWin2 / 2.0;
+                WestBigWinHeight = BuildingWestWinArea / 2.0;
+                WestBigWinWidth = BuildingWestWinArea / 2.0;
             }
             else if (WestBigWinWidth > this.BuildingWidth1)
             {
                 WestBigWinWidth = this.BuildingWidth1 - 0.002;
-                WestBigWinHeight = BuildingEastWestWin2 / WestBigWinWidth < AboveGroundFloorToFloorHeight ? BuildingEastWestWin2 / WestBigWinWidth : AboveGroundFloorToFloorHeight;
+                WestBigWinHeight = BuildingWestWinArea / WestBigWinWidth < AboveGroundFloorToFloorHeight ? BuildingWestWinArea / WestBigWinWidth : AboveGroundFloorToFloorHeight;
             }
 
             // The south spacing divides the wall, less the door and the small-window width, into
@@ -838,8 +838,8 @@ namespace ENABLE
             double WestWin5HorizOffset = (this.BuildingWidth1 - WestSmallWinWidth) * 0.25;
 
             // Each key carries the *% %* markers and must match a placeholder in the template
-            // files exactly. Values are formatted with the current culture, so a culture that uses
-            // a decimal comma writes commas into the output.
+            // files exactly. Values are formatted with the current culture, which Main sets to the
+            // invariant culture, so decimals are written with '.'.
             this.ParamReplaceDict.Add("*%BuildingName%*", "Ref_Bldg_" + this.BuildingType + "_" + this.BuildingAge + "_v1.3_5.0_Modified");
             this.ParamReplaceDict.Add("*%Orientation%*", this.Orientation);
             this.ParamReplaceDict.Add("*%PeopleDensity%*", this.PeopleDensity);
@@ -935,15 +935,15 @@ namespace ENABLE
                 this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_Plenum_UpperHeight%*", String.Format("{0:0.0000}", UpperHeight));
                 this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_Plenum_LowerHeight%*", String.Format("{0:0.0000}", UpperHeight - 1.2192));
                 // Window sills and heads are offset from the floor's lower height. A window's top
-                // sits WinHeightOffset below the zone top, so the window stays centred.
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_SouthWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - WinHeightOffset + LowerHeight));
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_EastWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - WinHeightOffset2 + LowerHeight));
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_NorthWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - WinHeightOffset3 + LowerHeight));
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_WestWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - WinHeightOffset4 + LowerHeight));
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_SouthWinLowerHeight%*", String.Format("{0:0.0000}", WinHeightOffset + LowerHeight));
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_EastWinLowerHeight%*", String.Format("{0:0.0000}", WinHeightOffset2 + LowerHeight));
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_NorthWinLowerHeight%*", String.Format("{0:0.0000}", WinHeightOffset3 + LowerHeight));
-                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_WestWinLowerHeight%*", String.Format("{0:0.0000}", WinHeightOffset4 + LowerHeight));
+                // sits its face's height offset below the zone top, so the window stays centred.
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_SouthWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - SouthWinHeightOffset + LowerHeight));
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_EastWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - EastWinHeightOffset + LowerHeight));
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_NorthWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - NorthWinHeightOffset + LowerHeight));
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_WestWinUpperHeight%*", String.Format("{0:0.0000}", FloorToFloorHeight - WestWinHeightOffset + LowerHeight));
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_SouthWinLowerHeight%*", String.Format("{0:0.0000}", SouthWinHeightOffset + LowerHeight));
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_EastWinLowerHeight%*", String.Format("{0:0.0000}", EastWinHeightOffset + LowerHeight));
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_NorthWinLowerHeight%*", String.Format("{0:0.0000}", NorthWinHeightOffset + LowerHeight));
+                this.ParamReplaceDict.Add("*%" + this.FloorLevels[i] + "_WestWinLowerHeight%*", String.Format("{0:0.0000}", WestWinHeightOffset + LowerHeight));
             }
             /*** End multi-floor variables ***/
 

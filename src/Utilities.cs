@@ -582,9 +582,9 @@ namespace ENABLE
             baselineInput.WeekendStartTime = args[48];
             baselineInput.WeekendEndTime = args[49];
 
-            bool setback2 = false;
-            Boolean.TryParse(args[50], out setback2);
-            actualInput.Setback = setback2;
+            bool actualSetback = false;
+            Boolean.TryParse(args[50], out actualSetback);
+            actualInput.Setback = actualSetback;
 
             actualInput.NightCycleControl = args[51];
             if (args[51] != "StayOff")
@@ -592,13 +592,13 @@ namespace ENABLE
                 actualInput.NightCycle = true;
             }
 
-            bool nightvent2 = false;
-            bool.TryParse(args[52], out nightvent2);
-            actualInput.NightVent = nightvent2;
+            bool actualNightvent = false;
+            bool.TryParse(args[52], out actualNightvent);
+            actualInput.NightVent = actualNightvent;
 
-            bool dcv2 = false;
-            Boolean.TryParse(args[53], out dcv2);
-            actualInput.DCV = dcv2;
+            bool actualDcv = false;
+            Boolean.TryParse(args[53], out actualDcv);
+            actualInput.DCV = actualDcv;
             actualInput.CoolingSetback = args[54];
             actualInput.CoolingSetpoint = args[55];
             actualInput.HeatingSetback = args[56];
